@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using Steema.TeeChart.Tools;
+
+namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
+{
+    /// <summary>
+    /// Line styles for plotted series; FastLineType is 0, the default.
+    /// </summary>
+    public enum SeriesType
+    {
+        FastLineType,
+        LineType
+    }
+
+}
