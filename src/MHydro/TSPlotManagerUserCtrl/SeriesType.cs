@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Steema.TeeChart.Tools;
 
 namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
 {

@@ -275,6 +275,10 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
 
         private void zoomInToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // ZoomPercent(150) shows two thirds of each axis about its centre and records the
+            // step; a new zoom makes the snapshots of Next zoom stale.
+            m_tChart.Zoom.ZoomPercent(150);
+            _RedoList.Clear();
         }
 
         private void zoomToFullExtentToolStripMenuItem_Click(object sender, EventArgs e)
@@ -467,6 +471,11 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
 
         private void SubMenuItem_Click(object sender, EventArgs e)
         {
+            // CheckOnClick has already toggled the item, so its check says where the line goes.
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
+            BaseLine line = ((KeyValuePair<string, BaseLine>)item.Tag).Value;
+            line.VertAxis = item.Checked ? VerticalAxis.Right : VerticalAxis.Left;
+            m_tChart.Axes.Right.Visible = CheckSecAxisSelected();
         }
 
         /// <summary>

@@ -289,9 +289,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
                         if (this.cbSave.Checked)
                         {
-                            // With an empty title the output file is named "TSC output" inside.
-                            string sOutTitle = string.IsNullOrEmpty(this.CompareData.OutputTitle) ? "TSC output" : this.CompareData.OutputTitle;
-                            engine.TSComparator.WriteOutputDfs0File(this.CompareData.OutputPath, sOutTitle, combDataUsedList[i - 1].Index);
+                            this.WriteOutputDfs0File(this.CompareData.OutputPath, combDataUsedList[i - 1].Index, engine.ObsValues, engine.SimValues, engine.Differences, engine.Times);
                         }
                     }
                     else
@@ -484,9 +482,9 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 }
 
                 strTimeErrorMsg = string.Empty;
-                isValid = this.ValidateCombination(ref strTimeErrorMsg);
-                if (!isValid)
+                if (!this.ValidateCombination(ref strTimeErrorMsg))
                 {
+                    isValid = false;
                     errorMsg += (string.IsNullOrEmpty(errorMsg) ? strTimeErrorMsg : ("\r\n" + strTimeErrorMsg));
                     this.btnRun.Enabled = false;
                 }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using LANNOLOR.TimeSeriesComparator.Data.ComparisonTypeParam;
 using LANNOLOR.TimeSeriesComparator.Data;
 
 namespace LANNOLOR.TimeSeriesComparator.Gui
