@@ -112,6 +112,10 @@ namespace Tests
             Assert.Contains("Result of comparison 2", log);
             Assert.Equal(log, Find<TextBox>(editor, "tbLog").Text);
             Assert.False(run.Enabled);
+            Assert.Equal("Comparator - setup.tsc", this.form.Text);
+            int helpID = 0;
+            editor.GetHelpID(editor, ref helpID);
+            Assert.Equal(601, helpID);
 
             // 02:00 to 08:00 holds seven observed steps, each paired.
             DfsFileInfo written = new DfsFileInfo(Path.Combine(this.dir, "out - Combination 2.dfs0"));
@@ -143,8 +147,15 @@ namespace Tests
             Assert.False(Find<Button>(editor, "btnRun").Enabled);
 
             Find<CheckBox>(editor, "cbSave").Checked = true;
+            Assert.Equal("Comparator - setup.tsc *", this.form.Text);
             Find<TextBox>(editor, "tbOutName").Text = Path.Combine(this.dir, "out.txt");
             Assert.Equal("No compare method defined\r\nInvalid file name for compare result", Status(editor));
+
+            // A pair added in the grid takes the first items and is in use.
+            Find<ToolStrip>(editor, "bindingNavigator1").Items["bindingNavigatorAddNewItem"].PerformClick();
+            DataGridViewRow row = Find<DataGridView>(editor, "gvCombination").Rows[1];
+            Assert.Equal(new object[] { 2, "1: Flow", "1: Flow", true }, row.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
+            Assert.Equal("Invalid file name for compare result", Status(editor));
         }
 
         [Fact]

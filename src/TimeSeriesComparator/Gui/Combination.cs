@@ -188,6 +188,10 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             DataRow row = CombTable.NewRow();
             CombTable.Rows.Add(row);
             bsDataSource.DataSource = CombTable;
+            // Mono adds the bound row without raising RowsAdded, so the row is filled here then.
+            int last = gvCombination.Rows.Count - 1;
+            if (gvCombination.Rows[last].Cells[ID.Index].Value == null)
+                gvCombination_RowsAdded(gvCombination, new DataGridViewRowsAddedEventArgs(last, 1));
 
             if (RowNumberChanged != null)
                 RowNumberChanged(this, EventArgs.Empty);
