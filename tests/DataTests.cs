@@ -142,11 +142,11 @@ namespace Tests
             TSCEngine engine = new TSCEngine(data, new CombData("Q", "Q", 1, 1, 1, true));
             string errMsg = string.Empty;
             Assert.True(engine.RunEngine(ref errMsg));
-            // 03:00 has no observation and 04:00 no simulation.
-            Assert.Equal(new[] { 1, 2, 5, 6 }.Select(h => T0.AddHours(h)), engine.Times);
-            Assert.Equal(new[] { 11.0, 12, 15, 16 }, engine.ObsValues);
-            Assert.Equal(new[] { 21.0, 23, 26, 28 }, engine.SimValues);
-            Assert.Equal(new[] { 10.0, 11, 11, 12 }, engine.Differences);
+            // 03:00 has no observation and 04:00 no simulation (03:00 interpolates towards it).
+            Assert.Equal(Enumerable.Range(1, 6).Select(h => T0.AddHours(h)), engine.Times);
+            Assert.Equal(new[] { 11.0, 12, double.NaN, double.NaN, 15, 16 }, engine.ObsValues);
+            Assert.Equal(new[] { 21.0, 23, double.NaN, double.NaN, 26, 28 }, engine.SimValues);
+            Assert.Equal(new[] { 10.0, 11, double.NaN, double.NaN, 11, 12 }, engine.Differences);
         }
 
         [Fact]

@@ -92,7 +92,9 @@ namespace Tests
         public void SetupOpensValidatesAndRunsWithOutput()
         {
             string output = Path.Combine(this.dir, "out.dfs0");
-            CompareCtrl editor = this.Open(this.WriteFile("obs.dfs0", new DateTime(2020, 1, 1), 10), this.WriteFile("sim.dfs0", new DateTime(2020, 1, 1, 1, 0, 0), 10), true, output, new[] { 1, 1, 1 }, new[] { 2, 2, 1 });
+            string obs = this.WriteFile("obs.dfs0", new DateTime(2020, 1, 1), 10);
+            File.WriteAllText(obs, File.ReadAllText(obs).Replace("04:00:00 4 ", "04:00:00 1e-35 "));
+            CompareCtrl editor = this.Open(obs, this.WriteFile("sim.dfs0", new DateTime(2020, 1, 1, 1, 0, 0), 10), true, output, new[] { 1, 1, 1 }, new[] { 2, 2, 1 });
             Assert.Equal("Validation was successful", Status(editor));
             Button run = Find<Button>(editor, "btnRun");
             Assert.True(run.Enabled);
@@ -110,6 +112,9 @@ namespace Tests
             Assert.Equal(2, Chart(result, "tsPlotVersus").Series.Count);
             string log = File.ReadAllText(Path.Combine(this.dir, "setup.log"));
             Assert.Contains("Result of comparison 2", log);
+            // The observed Flow is missing at 04:00, so that pair is left out of the count.
+            Assert.Contains("Number of pairs: 6", log);
+            Assert.Contains("Number of pairs: 7", log);
             Assert.Equal(log, Find<TextBox>(editor, "tbLog").Text);
             Assert.False(run.Enabled);
             Assert.Equal("Comparator - setup.tsc", this.form.Text);
@@ -121,7 +126,10 @@ namespace Tests
             DfsFileInfo written = new DfsFileInfo(Path.Combine(this.dir, "out - Combination 2.dfs0"));
             Assert.Equal(new List<string> { "1: X", "2: Y", "3: Difference" }, written.ItemList);
             Assert.Equal(7, written.TimeSteps);
-            Assert.True(File.Exists(Path.Combine(this.dir, "out - Combination 1.dfs0")));
+            // The gap keeps its step as a missing value, and each later value its own time.
+            new DfsFileInfo().GetDfs0Item(Path.Combine(this.dir, "out - Combination 1.dfs0"), 1, out _, out _, out _, out double[] times, out double[] values, out _, out _);
+            Assert.Equal(new[] { 2.0, 3, double.NaN, 5, 6, 7, 8 }, values);
+            Assert.Equal(Enumerable.Range(2, 7).Select(h => new DateTime(2020, 1, 1, h, 0, 0).ToOADate()), times);
         }
 
         [Fact]

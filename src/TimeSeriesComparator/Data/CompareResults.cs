@@ -24,10 +24,12 @@ namespace LANNOLOR.TimeSeriesComparator.Data
             this.SimUnit = GetUnit(compareData.SimFileName, combData.SimItemNo);
             this.CompStartTime = compareData.CompStartTime;
             this.CompEndTime = compareData.CompEndTime;
-            this.TAxis = engine.Times.Select(t => t.ToOADate()).ToArray();
-            this.XAxis = engine.ObsValues.ToArray();
-            this.YAxis = engine.SimValues.ToArray();
-            this.DAxis = engine.Differences.ToArray();
+            // Only the complete pairs count: the engine's difference is NaN where a value is missing.
+            int[] pairs = Enumerable.Range(0, engine.Times.Count).Where(i => !double.IsNaN(engine.Differences[i])).ToArray();
+            this.TAxis = pairs.Select(i => engine.Times[i].ToOADate()).ToArray();
+            this.XAxis = pairs.Select(i => engine.ObsValues[i]).ToArray();
+            this.YAxis = pairs.Select(i => engine.SimValues[i]).ToArray();
+            this.DAxis = pairs.Select(i => engine.Differences[i]).ToArray();
             this.ObsMin = this.XAxis.Min();
             this.ObsMax = this.XAxis.Max();
             this.SimMin = this.YAxis.Min();
@@ -87,7 +89,7 @@ namespace LANNOLOR.TimeSeriesComparator.Data
         public DateTime CompEndTime { get; private set; }
 
         /// <summary>
-        /// The paired times as OLE dates.
+        /// The times of the complete pairs as OLE dates.
         /// </summary>
         public double[] TAxis { get; private set; }
         public double[] XAxis { get; private set; }

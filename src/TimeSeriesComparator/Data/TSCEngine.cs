@@ -6,8 +6,9 @@ namespace LANNOLOR.TimeSeriesComparator.Data
 
     /// <summary>
     /// Pairs every observed step of one combination inside the comparison period with the
-    /// simulated value interpolated linearly in time. Steps outside the simulated span and NaN on
-    /// either side are left out.
+    /// simulated value interpolated linearly in time. The lists hold one entry for every observed
+    /// step of the period; at a step outside the simulated span or with NaN on either side, the
+    /// observed and simulated values and the difference are NaN.
     /// </summary>
     public class TSCEngine
     {
@@ -45,7 +46,7 @@ namespace LANNOLOR.TimeSeriesComparator.Data
                 {
                     continue;
                 }
-                double s;
+                double s = double.NaN;
                 int k = Array.BinarySearch(sim.times, t);
                 if (k >= 0)
                 {
@@ -55,23 +56,23 @@ namespace LANNOLOR.TimeSeriesComparator.Data
                 {
                     // ~k is the first simulated step after t.
                     k = ~k;
-                    if ((k == 0) || (k == sim.times.Length))
+                    if ((k > 0) && (k < sim.times.Length))
                     {
-                        continue;
+                        double w = (t - sim.times[k - 1]).TotalSeconds / (sim.times[k] - sim.times[k - 1]).TotalSeconds;
+                        s = sim.values[k - 1] + (w * (sim.values[k] - sim.values[k - 1]));
                     }
-                    double w = (t - sim.times[k - 1]).TotalSeconds / (sim.times[k] - sim.times[k - 1]).TotalSeconds;
-                    s = sim.values[k - 1] + (w * (sim.values[k] - sim.values[k - 1]));
                 }
-                if (double.IsNaN(obs.values[i]) || double.IsNaN(s))
+                double o = obs.values[i];
+                if (double.IsNaN(o) || double.IsNaN(s))
                 {
-                    continue;
+                    o = s = double.NaN;
                 }
                 this.Times.Add(t);
-                this.ObsValues.Add(obs.values[i]);
+                this.ObsValues.Add(o);
                 this.SimValues.Add(s);
-                this.Differences.Add(s - obs.values[i]);
+                this.Differences.Add(s - o);
             }
-            if (this.Times.Count == 0)
+            if (this.Differences.TrueForAll(double.IsNaN))
             {
                 errMsg = "No observed and simulated values to pair in the comparison period.";
                 return false;
