@@ -164,6 +164,10 @@ namespace Tests
             DataGridViewRow row = Find<DataGridView>(editor, "gvCombination").Rows[1];
             Assert.Equal(new object[] { 2, "1: Flow", "1: Flow", true }, row.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
             Assert.Equal("Invalid file name for compare result", Status(editor));
+
+            // A side without items leaves the rows without an item there.
+            Find<Combination>(editor, "combGrid").UpdateControl(new List<string>(), null);
+            Assert.Null(row.Cells[1].Value);
         }
 
         [Fact]
@@ -180,10 +184,24 @@ namespace Tests
 
             grid.CurrentCell = grid.Rows[1].Cells[0];
             ToolStrip navigator = Find<ToolStrip>(editor, "bindingNavigator1");
+            Assert.True(navigator.Items["bindingNavigatorDeleteItem"].Enabled);
             navigator.Items["bindingNavigatorDeleteItem"].PerformClick();
             Assert.Equal(new[] { "Result of comparison 1", "Result of comparison 2" }, tabs.TabPages.Cast<TabPage>().Skip(1).Take(2).Select(t => t.Text));
             ClickCell(grid, 4, 1);
             Assert.Same(tabs.TabPages[2], tabs.SelectedTab);
+
+            // Deleting a pair that has no result moves the later results up as well.
+            this.form.Dispose();
+            editor = this.Open(this.WriteFile("obs.dfs0", new DateTime(2020, 1, 1), 10), this.WriteFile("sim.dfs0", new DateTime(2020, 1, 1), 10), false, null, new[] { 1, 1, 0 }, new[] { 2, 2, 1 });
+            Find<Button>(editor, "btnRun").PerformClick();
+            tabs = Find<TabControl>(editor, "tabCtrlRoot");
+            grid = Find<DataGridView>(editor, "gvCombination");
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Find<ToolStrip>(editor, "bindingNavigator1").Items["bindingNavigatorDeleteItem"].PerformClick();
+            Assert.Equal("Result of comparison 1", tabs.TabPages[1].Text);
+            tabs.SelectedIndex = 0;
+            ClickCell(grid, 4, 0);
+            Assert.Same(tabs.TabPages[1], tabs.SelectedTab);
         }
 
         [Fact]

@@ -177,6 +177,11 @@ namespace Tests
             // A line the template does not hold is drawn as a new series.
             Add(target, "H", Values);
             Assert.Equal(new[] { "Q [m3/s]", "H [m3/s]" }, Chart(target).Series.Select(s => s.Title));
+
+            // The same item and unit from another file is a line of its own.
+            BaseLine other = target.AddTSItem(Time, Values, -99, null, "sim.dfs0", "Obs", "Q", "m3/s", false, string.Empty, true);
+            Assert.NotSame(q, other);
+            Assert.Equal(Values, q.YValues);
         }
 
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>

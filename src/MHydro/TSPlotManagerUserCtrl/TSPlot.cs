@@ -106,11 +106,12 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
             if (_SettingImported)                    
             {
                 // The template series is found by title. "as FastLine" gives null when no series
-                // has this title or it is another type, and then a new series is drawn instead.
+                // has this title or it is another type, and a series that already holds another
+                // key's line is not reused; in those cases a new series is drawn instead.
                 line = m_tChart.Series.WithTitle(lineName) as FastLine;
 
                 //Plot line
-                if (line != null)
+                if (line != null && !m_TSGroup.ContainsValue(line))
                 {
                     for(int i=0;i<timeArray.Length;i++)
                     {
@@ -170,11 +171,12 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
             // Add throws on a duplicate key, which cannot happen here because any earlier entry
             // for the key was removed above.
             m_TSGroup.Add(key, line);
-            // The key has four '&'-separated fields, so the second-from-last segment is the item
-            // name, as long as no field contains '&'.
-            string[] strArray = key.Split(new char[] { '&' });
-            if (FindSecondaryAxisMenuItem(strArray[strArray.Length - 2]) == null)
-                AddSecondaryAxisMenuItem(key);
+            // An item left in the submenu for this key holds the replaced line, so it is dropped
+            // and the item made anew.
+            ToolStripMenuItem oldItem = FindSecondaryAxisMenuItem(key);
+            if (oldItem != null)
+                useSecondaryAxisToolStripMenuItem.DropDownItems.Remove(oldItem);
+            AddSecondaryAxisMenuItem(key);
         
             return line;
         }
@@ -401,11 +403,19 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
                 {
                     printDocument1.Print();
                 }
-                catch
+                catch (Exception ex)
                 {
                     // When printing throws, the print controller is ended explicitly, and the
-                    // exception is not passed on.
-                    printDocument1.PrintController.OnEndPrint(printDocument1, new PrintEventArgs());
+                    // user is told why nothing was printed. Print has usually ended it already,
+                    // and under Mono a second end throws, which is not passed on.
+                    try
+                    {
+                        printDocument1.PrintController.OnEndPrint(printDocument1, new PrintEventArgs());
+                    }
+                    catch (NullReferenceException)
+                    {
+                    }
+                    MessageBox.Show(ex.Message, "TS Plot", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -416,8 +426,8 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
             // copied.
             this.m_tChart.Export.Image.Bitmap.CopyToClipboard();
            
-            Image img = (Image) Clipboard.GetDataObject().GetData(typeof(Bitmap));
-            e.Graphics.DrawImage(img, new Point(0, 0));
+            using (Image img = (Image) Clipboard.GetDataObject().GetData(typeof(Bitmap)))
+                e.Graphics.DrawImage(img, new Point(0, 0));
         }
 
         private void noneToolStripMenuItem_Click(object sender, EventArgs e)

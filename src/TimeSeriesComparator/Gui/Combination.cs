@@ -117,8 +117,12 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                     viewLink.Value = string.Empty;
                 }
 
-                // An empty row takes the first item and is unchecked; itemList must not be empty
-                // here.
+                // With no items the row is left without one. An empty row takes the first item and
+                // is unchecked.
+                if (itemList.Count == 0)
+                {
+                    continue;
+                }
                 if (String.IsNullOrEmpty(oldValue))
                 {
                     cell.Value = itemList[0];
@@ -242,7 +246,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 gvCombination.Rows[i].Cells[ID.Index].Value = (i + 1);
 
                 DataGridViewComboBoxCell objCell = this.gvCombination.Rows[i].Cells[ObsItem.Index] as DataGridViewComboBoxCell;
-                if (ObsFileList != null)
+                if (ObsFileList != null && ObsFileList.Count > 0)
                 {
                     objCell.DataSource = ObsFileList;
                     objCell.Value = ObsFileList[0];
@@ -250,7 +254,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 
 
                 DataGridViewComboBoxCell objCell1 = this.gvCombination.Rows[i].Cells[SimItem.Index] as DataGridViewComboBoxCell;
-                if (SimFileList != null)
+                if (SimFileList != null && SimFileList.Count > 0)
                 {
                     objCell1.DataSource = SimFileList;
                     objCell1.Value = SimFileList[0];
@@ -350,6 +354,8 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 CombTable.Rows.Add(row);
             }
             bsDataSource.DataSource = CombTable;
+            // Mono binds these rows without raising RowsAdded, so Delete is enabled here.
+            bindingNavigatorDeleteItem.Enabled = CombTable.Rows.Count > 0;
 
             // Without both item lists, the rows exist but stay blank, and false is returned.
             if (ObsFileList == null || ObsFileList.Count < 1

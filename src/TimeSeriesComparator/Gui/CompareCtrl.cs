@@ -96,32 +96,32 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                     return;
                 }
                 // tabList is keyed by combination Index, which is one higher than args.index.
-                // After removing the tab, every later key moves down by one so the keys stay in
-                // step with the remaining grid rows. For example, deleting key 2 from keys 1, 3
-                // and 4 leaves 1, 2 and 3, and those tabs are retitled to match.
+                // After removing the row's tab, if it has one, every later key moves down by one
+                // so the keys stay in step with the remaining grid rows. For example, deleting key
+                // 2 from keys 1, 3 and 4 leaves 1, 2 and 3, and those tabs are retitled to match.
                 if (this.tabList.ContainsKey(args.index + 1))
                 {
                     ResultTab tab = this.tabList[args.index + 1];
                     this.tabCtrlRoot.TabPages.Remove(tab);
                     this.tabList.Remove(args.index + 1);
-                    Dictionary<int, ResultTab> dicList = new Dictionary<int, ResultTab>();
-
-
-                    foreach (int i in this.tabList.Keys)
-                    {
-                        ResultTab resultTab = this.tabList[i];
-                        if ((i > (args.index + 1)))
-                        {
-                            resultTab.UpdateTabTitle(string.Format(CompareResource.TextForComparisonResult, (i - 1)), (i - 1));
-                            dicList.Add((i - 1), resultTab);
-                        }
-                        else
-                        {
-                            dicList.Add(i, resultTab);
-                        }
-                    }
-                    this.tabList = dicList;
                 }
+                Dictionary<int, ResultTab> dicList = new Dictionary<int, ResultTab>();
+
+
+                foreach (int i in this.tabList.Keys)
+                {
+                    ResultTab resultTab = this.tabList[i];
+                    if ((i > (args.index + 1)))
+                    {
+                        resultTab.UpdateTabTitle(string.Format(CompareResource.TextForComparisonResult, (i - 1)), (i - 1));
+                        dicList.Add((i - 1), resultTab);
+                    }
+                    else
+                    {
+                        dicList.Add(i, resultTab);
+                    }
+                }
+                this.tabList = dicList;
             }
 
             this.CompareData.IsValid = this.Validation();
