@@ -77,8 +77,8 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
         {
             FastLine fastline = new FastLine();
             SetSeriesTitle(fastline, title);
-            ((Series)fastline).TreatNaNAsNull = true;
-            ((Series)fastline).TreatNulls = TreatNullsStyle.DoNotPaint;
+            fastline.TreatNaNAsNull = true;
+            fastline.TreatNulls = TreatNullsStyle.DoNotPaint;
             for (int i = 0; i < timeArray.Length; i++)
             {
                 // When timeisDouble is false, times are OLE Automation dates, e.g. 1.5 is noon on
@@ -88,14 +88,14 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
                     // Exact match with no tolerance; Equals on doubles also counts NaN as equal to
                     // NaN, so a NaN delVal matches NaN values.
                     if (!Equals(YArray[i], delVal))
-                        ((FastLine)fastline).Add(timeArray[i], YArray[i]);
+                        fastline.Add(timeArray[i], YArray[i]);
                     else
-                        ((FastLine)fastline).Add(timeArray[i], double.NaN);
+                        fastline.Add(timeArray[i], double.NaN);
                 }
                 else if (!Equals(YArray[i],delVal))
-                    ((FastLine)fastline).Add(DateTime.FromOADate(timeArray[i]), YArray[i]);
+                    fastline.Add(DateTime.FromOADate(timeArray[i]), YArray[i]);
                 else
-                    ((FastLine)fastline).Add(DateTime.FromOADate(timeArray[i]), double.NaN);
+                    fastline.Add(DateTime.FromOADate(timeArray[i]), double.NaN);
             }
             tchart.Series.Add(fastline);
             tchart.Refresh();
@@ -109,21 +109,21 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
         {
             Line line = new Line();
             SetSeriesTitle(line, title);
-            ((Series)line).TreatNaNAsNull = true;
-            ((Series)line).TreatNulls = TreatNullsStyle.DoNotPaint;
+            line.TreatNaNAsNull = true;
+            line.TreatNulls = TreatNullsStyle.DoNotPaint;
             for (int i = 0; i < timeArray.Length; i++)
             {
                 if (timeisDouble)
                 {
                     if (!Equals(YArray[i], delVal))
-                        ((Series)line).Add(timeArray[i], YArray[i]);
+                        line.Add(timeArray[i], YArray[i]);
                     else
-                        ((Series)line).Add(timeArray[i], double.NaN);
+                        line.Add(timeArray[i], double.NaN);
                 }
                 else if (!Equals(YArray[i], delVal))
-                    ((Series)line).Add(DateTime.FromOADate(timeArray[i]), YArray[i]);
+                    line.Add(DateTime.FromOADate(timeArray[i]), YArray[i]);
                 else
-                    ((Series)line).Add(DateTime.FromOADate(timeArray[i]), double.NaN);
+                    line.Add(DateTime.FromOADate(timeArray[i]), double.NaN);
             }
             tchart.Series.Add(line);
             tchart.Refresh();

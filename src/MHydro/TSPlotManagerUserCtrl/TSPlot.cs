@@ -571,7 +571,7 @@ namespace LANNOLOR.MHydro.TSPlotManagerUserCtrl
 
             using (System.IO.MemoryStream ms = m_tChart.Import.DecodeBase64(setting))
             {
-                m_tChart.Import.Template.Load((System.IO.Stream)ms);
+                m_tChart.Import.Template.Load(ms);
                 // The flag is set only after a successful load and is never reset, so from then on
                 // every AddTSItem reuses series by title.
                 _SettingImported = true;

@@ -391,18 +391,14 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             // Write data for all time steps and items
             for (int j = 0; (j < x.Count); j++)
             {
-                float value1 = (float)x[j];
                 // Times are written in seconds from the first sample. For example, a sample one
                 // hour after time[0] is written at 3600.
-                TimeSpan span = (time[j] - time[0]);
-                double writeInterval = span.TotalSeconds;
-                dfs.WriteItemTimeStepNext(writeInterval, new float[] { value1 });
+                double writeInterval = (time[j] - time[0]).TotalSeconds;
+                dfs.WriteItemTimeStepNext(writeInterval, new float[] { (float)x[j] });
 
-                float value2 = (float)y[j];
-                dfs.WriteItemTimeStepNext(writeInterval, new float[] { value2 });
+                dfs.WriteItemTimeStepNext(writeInterval, new float[] { (float)y[j] });
 
-                float value3 = (float)diff[j];
-                dfs.WriteItemTimeStepNext(writeInterval, new float[] { value3 });
+                dfs.WriteItemTimeStepNext(writeInterval, new float[] { (float)diff[j] });
             }
 
             // Close the file

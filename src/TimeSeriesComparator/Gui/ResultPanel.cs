@@ -112,10 +112,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
         {
             plot.RemoveAllTSItem();
 
-            var line =
-                plot.AddTSItem(x, y, 0, null, string.Empty, string.Empty, title, unit, false, string.Empty, timeIsDouble, seriesType);
-
-            return line;
+            return plot.AddTSItem(x, y, 0, null, string.Empty, string.Empty, title, unit, false, string.Empty, timeIsDouble, seriesType);
         }
 
         private void UpdateVersusPlot(CompareResults cr)
