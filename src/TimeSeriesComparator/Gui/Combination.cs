@@ -130,10 +130,10 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 }
                 else
                 {
-                    int oldOissueNo;
+                    int oldItemNo;
                     int oldIndex = oldValue.IndexOf(':');
-                    oldOissueNo = int.Parse(oldValue.Substring(0, oldIndex));
-                    string oldStdName = oldValue.Substring(oldIndex + 2);
+                    oldItemNo = int.Parse(oldValue.Substring(0, oldIndex));
+                    string oldItemName = oldValue.Substring(oldIndex + 2);
 
 
                     // A name match (ignoring case) is taken; if its number also matches, the
@@ -144,20 +144,20 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                     {
                         string newValue = itemList[j];
                         int newIndex = newValue.IndexOf(':');
-                        int newIssueNo = int.Parse(newValue.Substring(0, newIndex));
-                        string newStdName = newValue.Substring(newIndex + 2);
+                        int newItemNo = int.Parse(newValue.Substring(0, newIndex));
+                        string newItemName = newValue.Substring(newIndex + 2);
 
-                        if (newStdName.ToLower() == oldStdName.ToLower())
+                        if (newItemName.ToLower() == oldItemName.ToLower())
                         {
                             cell.Value = itemList[j];
-                            if (newIssueNo == oldOissueNo)
+                            if (newItemNo == oldItemNo)
                             {
                                 break;
                             }
                         }
                         else
                         {
-                            if (newIssueNo == oldOissueNo)
+                            if (newItemNo == oldItemNo)
                             {
                                 cell.Value = itemList[j];
                                 ck.Value = false;
@@ -245,19 +245,19 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             {
                 gvCombination.Rows[i].Cells[ID.Index].Value = (i + 1);
 
-                DataGridViewComboBoxCell objCell = this.gvCombination.Rows[i].Cells[ObsItem.Index] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell obsCell = this.gvCombination.Rows[i].Cells[ObsItem.Index] as DataGridViewComboBoxCell;
                 if (ObsFileList != null && ObsFileList.Count > 0)
                 {
-                    objCell.DataSource = ObsFileList;
-                    objCell.Value = ObsFileList[0];
+                    obsCell.DataSource = ObsFileList;
+                    obsCell.Value = ObsFileList[0];
                 }
                 
 
-                DataGridViewComboBoxCell objCell1 = this.gvCombination.Rows[i].Cells[SimItem.Index] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell simCell = this.gvCombination.Rows[i].Cells[SimItem.Index] as DataGridViewComboBoxCell;
                 if (SimFileList != null && SimFileList.Count > 0)
                 {
-                    objCell1.DataSource = SimFileList;
-                    objCell1.Value = SimFileList[0];
+                    simCell.DataSource = SimFileList;
+                    simCell.Value = SimFileList[0];
                 }
                 DataGridViewCheckBoxCell ck = this.gvCombination.Rows[i].Cells[check.Index] as DataGridViewCheckBoxCell;
                 ck.Value = true;
@@ -302,26 +302,26 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             
             if (!skipUnchecked || (bool)ck.Value)
             {
-                string oissue = row.Cells[this.ObsItem.Index].Value as String;
-                if (String.IsNullOrEmpty(oissue))
+                string obsValue = row.Cells[this.ObsItem.Index].Value as String;
+                if (String.IsNullOrEmpty(obsValue))
                 {
                     return null;
                 }
-                int index1 = oissue.IndexOf(':');                
-                int oissueNo = int.Parse(oissue.Substring(0, index1));
-                string oitem = oissue.Substring(index1 + 2);
+                int obsColon = obsValue.IndexOf(':');                
+                int obsItemNo = int.Parse(obsValue.Substring(0, obsColon));
+                string obsItemName = obsValue.Substring(obsColon + 2);
 
-                string sissue = row.Cells[this.SimItem.Index].Value as String;
-                if (String.IsNullOrEmpty(sissue))
+                string simValue = row.Cells[this.SimItem.Index].Value as String;
+                if (String.IsNullOrEmpty(simValue))
                 {
                     return null;
                 }
-                int index2 = sissue.IndexOf(':');
-                int sissueNo = int.Parse(sissue.Substring(0, index2));
-                string sitem = sissue.Substring(index2 + 2);
+                int simColon = simValue.IndexOf(':');
+                int simItemNo = int.Parse(simValue.Substring(0, simColon));
+                string simItemName = simValue.Substring(simColon + 2);
 
                 // index + 1 is used to identify combination
-                CombData cd = new CombData(oitem, sitem, oissueNo, sissueNo, index + 1, (bool)ck.Value);
+                CombData cd = new CombData(obsItemName, simItemName, obsItemNo, simItemNo, index + 1, (bool)ck.Value);
                 DataGridViewLinkCell viewLink = this.gvCombination.Rows[index].Cells[link.Index] as DataGridViewLinkCell;
                 // ViewResult is copied only when the link shows "View"; an empty link leaves it at
                 // its default.
@@ -366,13 +366,13 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 DataGridViewRow row = this.gvCombination.Rows[i];
                 row.Cells[ID.Index].Value = (i + 1);
 
-                DataGridViewComboBoxCell objCell = row.Cells[ObsItem.Index] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell obsCell = row.Cells[ObsItem.Index] as DataGridViewComboBoxCell;
                 // ObsItemNo and SimItemNo are one-based positions in the current lists: item
                 // number 1 selects ObsFileList[0]. A number beyond the list's length throws.
-                objCell.Value = ObsFileList[list[i].ObsItemNo - 1];                
+                obsCell.Value = ObsFileList[list[i].ObsItemNo - 1];                
 
-                DataGridViewComboBoxCell objCell1 = row.Cells[SimItem.Index] as DataGridViewComboBoxCell;
-                objCell1.Value = SimFileList[list[i].SimItemNo - 1];
+                DataGridViewComboBoxCell simCell = row.Cells[SimItem.Index] as DataGridViewComboBoxCell;
+                simCell.Value = SimFileList[list[i].SimItemNo - 1];
 
                 DataGridViewCheckBoxCell ck = row.Cells[check.Index] as DataGridViewCheckBoxCell;
                 ck.Value = list[i].isUsed;

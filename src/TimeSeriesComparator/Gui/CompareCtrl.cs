@@ -145,7 +145,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 // Selecting items in the file controls can go through UpdateData, which sets
                 // IsModified. The earlier flag is saved here so that merely clicking a row does
                 // not mark an unchanged document as modified.
-                bool bNoChange = this.CompareData.IsModified;
+                bool wasModified = this.CompareData.IsModified;
                 // Item numbers are 1-based. A number above the file's ItemCount is not applied, so
                 // the file control keeps its current item.
                 if ((this.tsObservation.ItemCount > 0) && (this.tsObservation.ItemCount >= args.cd.ObsItemNo))
@@ -156,7 +156,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 {
                     this.tsSimulation.SelectedItem = args.cd.SimItemNo;
                 }
-                if (!bNoChange)
+                if (!wasModified)
                 {
                     this.CompareData.IsModified = false;
                 }
@@ -638,7 +638,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             }
         }
 
-        private void tpStartTime_Changed(object sender, EventArgs e) //ValueChanged event
+        private void dtPickStart_ValueChanged(object sender, EventArgs e)
         {
             // CompareData is updated before Validation runs, so the time checks and
             // UpdateTSTimeSpan see the new start.
@@ -649,7 +649,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             this.UpdateTSTimeSpan();
         }
 
-        private void tpEndTime_Changed(object sender, EventArgs e) //ValueChanged event
+        private void dtPickEnd_ValueChanged(object sender, EventArgs e)
         {
             this.CompareData.CompEndTime = this.dtPickEnd.Value;
             this.CompareData.IsValid = this.Validation();
@@ -852,11 +852,11 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
             resources.ApplyResources(this.dtPickEnd, "dtPickEnd");
             this.dtPickEnd.Name = "dtPickEnd";
-            this.dtPickEnd.ValueChanged += new EventHandler(this.tpEndTime_Changed);
+            this.dtPickEnd.ValueChanged += new EventHandler(this.dtPickEnd_ValueChanged);
 
             resources.ApplyResources(this.dtPickStart, "dtPickStart");
             this.dtPickStart.Name = "dtPickStart";
-            this.dtPickStart.ValueChanged += new EventHandler(this.tpStartTime_Changed);
+            this.dtPickStart.ValueChanged += new EventHandler(this.dtPickStart_ValueChanged);
 
             resources.ApplyResources(this.lblEndTime, "lblEndTime");
             this.lblEndTime.Name = "lblEndTime";

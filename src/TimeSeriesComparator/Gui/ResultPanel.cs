@@ -125,27 +125,27 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 return;
             }
 
-            // mmax takes the smaller of the two minima and mmin the larger of the two maxima, so
+            // lower takes the smaller of the two minima and upper the larger of the two maxima, so
             // both axes span the combined range of observed and simulated values.
-            var mmax = cr.ObsMin < cr.SimMin ? cr.ObsMin : cr.SimMin;
-            var mmin = cr.ObsMax > cr.SimMax ? cr.ObsMax : cr.SimMax;
+            var lower = cr.ObsMin < cr.SimMin ? cr.ObsMin : cr.SimMin;
+            var upper = cr.ObsMax > cr.SimMax ? cr.ObsMax : cr.SimMax;
 
-            var le = new double[cr.XAxis.Length];
-            var se = new double[cr.XAxis.Length];
-            le[0] = se[0] = mmax;
+            var refX = new double[cr.XAxis.Length];
+            var refY = new double[cr.XAxis.Length];
+            refX[0] = refY[0] = lower;
             // This spreads the reference line evenly over that range, one point per observed
-            // value. For example, with mmax 0, mmin 10 and 6 values, interval is 2 and the points
+            // value. For example, with lower 0, upper 10 and 6 values, interval is 2 and the points
             // are 0, 2, 4, 6, 8, 10. With a single value the loop never runs, so only the first
             // point is used.
-            var interval = (mmin - mmax) / (cr.XAxis.Length - 1);
+            var interval = (upper - lower) / (cr.XAxis.Length - 1);
             for (var i = 1; i < cr.XAxis.Length; i++)
             {
-                le[i] = se[i] = mmax + i * interval;
+                refX[i] = refY[i] = lower + i * interval;
             }
 
             // Equal x and y arrays draw the 1:1 line. A point on this line means the observed and
             // simulated values match.
-            var line = (FastLine)this.tsPlotVersus.AddTSItem(le, se, 0, null, string.Empty, string.Empty, "Reference", cr.ObsUnit, false, string.Empty, true, SeriesType.FastLineType);
+            var line = (FastLine)this.tsPlotVersus.AddTSItem(refX, refY, 0, null, string.Empty, string.Empty, "Reference", cr.ObsUnit, false, string.Empty, true, SeriesType.FastLineType);
             line.LinePen.Color = Color.Green;
             line.LinePen.Width = 2;
             // This series is drawn as markers only, with no connecting pen, so each
@@ -158,8 +158,8 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
             // Both axes get the same limits so the reference line stays at 45 degrees and the
             // scatter is not distorted.
-            this.tsPlotVersus.UpdateXAxisMinMax(mmax, mmin);
-            this.tsPlotVersus.UpdateYAxisMinMax(mmax, mmin);
+            this.tsPlotVersus.UpdateXAxisMinMax(lower, upper);
+            this.tsPlotVersus.UpdateYAxisMinMax(lower, upper);
             this.tsPlotVersus.SetXAxisLable("OBS");
             this.tsPlotVersus.SetYAxisLable("SIM");
         }

@@ -67,19 +67,19 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
         private bool UpdatePlotControl(string filename, int itemNo, TSPlot plot)
         {
-            string eumItem, eumUnit, title;
+            string itemName, itemType, itemUnit;
             double[] t, val;
             bool timeIsDouble;
-            double dateTime;
+            double deleteValue;
             DfsFileInfo di = new DfsFileInfo();
 
             // The item is read again from the file on every preview, and the plot is then cleared
             // so only this item is shown.
-            di.GetDfs0Item(filename, itemNo, out eumItem, out eumUnit, out title, out t, out val, out dateTime, out timeIsDouble);
+            di.GetDfs0Item(filename, itemNo, out itemName, out itemType, out itemUnit, out t, out val, out deleteValue, out timeIsDouble);
 
             plot.RemoveAllTSItem();
 
-            plot.AddTSItem(t, val, dateTime, null, Path.GetFileName(filename), eumUnit, eumItem, title, false, string.Empty, timeIsDouble, SeriesType.FastLineType);
+            plot.AddTSItem(t, val, deleteValue, null, Path.GetFileName(filename), itemType, itemName, itemUnit, false, string.Empty, timeIsDouble, SeriesType.FastLineType);
 
             return true;
         }

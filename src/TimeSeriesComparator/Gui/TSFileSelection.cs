@@ -145,7 +145,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             StartTime = info.StartTime;
             EndTime = info.EndTime;
             // Rebinding the DataSource can change the selected index, which replots the first item
-            // through cbSelectItem_Click.
+            // through cbSelectItem_SelectedIndexChanged.
             cbSelectItem.DataSource = info.ItemList;
             ItemCount = info.ItemList.Count;
             // Loading a file, even the same one, clears HasRun, so the change warning is not shown
@@ -197,10 +197,10 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             }
         }
 
-        private void cbSelectItem_Click(object sender, EventArgs e)
+        private void cbSelectItem_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Item numbers are 1-based: combo index 0 becomes item 1. This handler is wired to
-            // SelectedIndexChanged, so it also runs when UpdateControl rebinds the DataSource.
+            // Item numbers are 1-based: combo index 0 becomes item 1. This handler also runs when
+            // UpdateControl rebinds the DataSource.
             m_selectedItem = cbSelectItem.SelectedIndex + 1;
             UpdatePlotControl(this.TSFileName, m_selectedItem, tsPlotItem);
         }
@@ -252,7 +252,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
         private bool UpdatePlotControl(string filename, int itemNo, TSPlot plot)
         {
-            string title, quantityID, unitID;
+            string itemName, itemType, itemUnit;
             double[] xAxis;
             double[] yAxis;
             double yDelta;
@@ -260,13 +260,13 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
 
             // read data
             DfsFileInfo dfs = new DfsFileInfo();
-            dfs.GetDfs0Item(filename, itemNo, out quantityID, out unitID, out title,
+            dfs.GetDfs0Item(filename, itemNo, out itemName, out itemType, out itemUnit,
                  out xAxis, out yAxis, out yDelta, out hasTime);
 
             // reset display
             plot.RemoveAllTSItem();
             FastLine line = (FastLine)plot.AddTSItem(xAxis, yAxis, yDelta, null,
-                Path.GetFileName(filename), unitID, quantityID, title, false, string.Empty, hasTime, SeriesType.FastLineType);
+                Path.GetFileName(filename), itemType, itemName, itemUnit, false, string.Empty, hasTime, SeriesType.FastLineType);
             // Observed series are drawn in blue and simulated series in red.
             line.LinePen.Color = (ObsSim == 0) ? Color.Blue : Color.Red;
 
@@ -390,7 +390,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
             this.cbSelectItem.FormattingEnabled = true;
             resources.ApplyResources(this.cbSelectItem, "cbSelectItem");
             this.cbSelectItem.Name = "cbSelectItem";
-            this.cbSelectItem.SelectedIndexChanged += new System.EventHandler(this.cbSelectItem_Click);
+            this.cbSelectItem.SelectedIndexChanged += new System.EventHandler(this.cbSelectItem_SelectedIndexChanged);
             // 
             // lblStart
             // 
