@@ -140,7 +140,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
         private void combGrid_RowSelected(object sender, EventArgs e)
         {
             RowEnterEventArgs args = e as RowEnterEventArgs;
-            if (!((args == null)))
+            if (args != null)
             {
                 // Selecting items in the file controls can go through UpdateData, which sets
                 // IsModified. The earlier flag is saved here so that merely clicking a row does
@@ -431,7 +431,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 isValid = false;
                 errorMsg = CompareResource.NoObsFile;
             }
-            else if (!(this.tsObservation.DfsInfo == null) && !this.tsObservation.DfsInfo.IsValid)
+            else if (this.tsObservation.DfsInfo != null && !this.tsObservation.DfsInfo.IsValid)
             {
                 isValid = false;
                 errorMsg = CompareResource.InvalidObsFile;
@@ -441,7 +441,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
                 isValid = false;
                 errorMsg += string.IsNullOrEmpty(errorMsg) ? CompareResource.NoSimFile : ("\r\n" + CompareResource.NoSimFile);
             }
-            else if (!(this.tsSimulation.DfsInfo == null) && !this.tsSimulation.DfsInfo.IsValid)
+            else if (this.tsSimulation.DfsInfo != null && !this.tsSimulation.DfsInfo.IsValid)
             {
                 isValid = false;
                 errorMsg += string.IsNullOrEmpty(errorMsg) ? CompareResource.InvalidSimFile : ("\r\n" + CompareResource.InvalidSimFile);
@@ -571,7 +571,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
         private void UpdateData(object sender, EventArgs e)
         {
             TSFileSelection tsSelection = sender as TSFileSelection;
-            if (!(tsSelection == null))
+            if (tsSelection != null)
             {
                 this.CompareData.IsModified = true;
                 if (tsSelection == this.tsObservation)
@@ -724,7 +724,7 @@ namespace LANNOLOR.TimeSeriesComparator.Gui
         {
             // This message goes to the main window before checking the document state; the check
             // below relies on what it leaves behind.
-            LannolorSeUtil.SendMessage(Process.GetCurrentProcess().MainWindowHandle, (uint)0x111, (IntPtr)0xe103, IntPtr.Zero);
+            LannolorSeUtil.SendMessage(Process.GetCurrentProcess().MainWindowHandle, 0x111, (IntPtr)0xe103, IntPtr.Zero);
             if (!(this.CompareData.IsModified) && File.Exists(this.CompareData.FileName))
             {
                 return true;
